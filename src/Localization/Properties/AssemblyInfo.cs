@@ -1,0 +1,10 @@
+using System.Reflection;
+
+[assembly: AssemblyCompany(Metadata.COMPANY)]
+[assembly: AssemblyProduct(Metadata.PRODUCT)]
+[assembly: AssemblyTitle(Metadata.TITLE)]
+[assembly: AssemblyDescription(Metadata.DESCRIPTION + Metadata.ASSEMBLY_DESCRIPTION)]
+[assembly: AssemblyCopyright(Metadata.COPYRIGHT_NOTICE)]
+[assembly: AssemblyVersion(Metadata.ASSEMBLY_VERSION)]
+[assembly: AssemblyFileVersion(Metadata.FILE_VERSION)]
+[assembly: AssemblyInformationalVersion(Metadata.ASSEMBLY_INFO_VERSION)]
