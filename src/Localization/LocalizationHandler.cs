@@ -57,7 +57,7 @@ namespace Localization
 
         #endregion
 
-        #region PUBLICIZE FUNCTIONS
+        #region PUBLIC FUNCTIONS
 
         public Resources GetResourceInstance()
         {
